@@ -1,12 +1,10 @@
+using CallBackInfo = CallbackInfo;
 using UnityEngine;
 using UnityEngine.UI;
-using Garbage_C;
 using System;
 using System.Collections.Generic;
-using Tomato_Utils;
 using BelviNia.TJAndroid.Ads;
 using BelviNia.LANLANIA;
-using BelviNia.TJAndroid.HuaWeiPay;
 using BelviNia.TJAndroid.Tools;
 using BelviNia.TJAndroid.Pay;
 using BelviNia.GameCenter;
@@ -204,7 +202,7 @@ public class LORVOTEC : LORVOTECBase{
     }
     public new void AnalyzeQuest(string questId, string questStatu, string questType)
     {
-        base.AnalyzeEconomy(questId, questStatu, questType);
+        base.AnalyzeQuest(questId, questStatu, questType);
     }
     #endregion
 

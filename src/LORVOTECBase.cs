@@ -1,3 +1,4 @@
+using CallBackInfo = CallbackInfo;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
@@ -348,6 +349,7 @@ public partial class LORVOTECBase : TJMonoLogger
 
     private void InitPay()
     {
+        pay = new PayBase();
 	}
 
     protected void AnalyzeEvent(string event_name, Dictionary<string, string> dict = null)
@@ -496,7 +498,7 @@ public partial class LORVOTECBase : TJMonoLogger
                     else if (result.Contains("Insert"))
                         adsList[curInsertIndex].OnADCallBack(result);
                     else if(result.Contains("Incent") || result.Contains("Splash"))
-                        adsList[curIncentIndex].OnADCallBack(result);
+                        adsList[result.Contains("Splash") ? curSplashIndex : curIncentIndex].OnADCallBack(result);
                     else if (result.Contains("Video"))
                         adsList[curVideoIndex].OnADCallBack(result);
                     else if (result.Contains("Native"))

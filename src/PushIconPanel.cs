@@ -33,6 +33,7 @@ public class PushIconPanel : MonoBehaviour
 
     public void PushIconShow()
     {
+        StartCoroutine(PushMiniIconAdShow());
     }
 
     /// <summary>
@@ -73,11 +74,14 @@ public class PushIconPanel : MonoBehaviour
     //点击互推icon的url;
     public void PushIconClickUrl()
     {
+        BelviNia.TJAndroid.TJMiniAd.TJMain.Instance.ClickIconEvent();
+        PushIconClose();
     }
 
     //点击关闭互推的icon
     public void PushIconClose()
     {
+        StartCoroutine(PushIconDelayClose());
     }
 
 

@@ -1,4 +1,4 @@
-using TJ.DevKit;
+using VELMENEX.DevKit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

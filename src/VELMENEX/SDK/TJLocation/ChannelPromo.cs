@@ -31,6 +31,7 @@ namespace VELMENEX.SDK.TJLocation
         private void Start()
         {
             gameObject.SetActive(false);           
+            TJCfg.WaitForData(LoadChannelPromo);
         }
         void ShowIcon()
         {
@@ -72,6 +73,9 @@ namespace VELMENEX.SDK.TJLocation
         }
         public void OnClick()
         {
+            TJReYunAPI.Event(reyunAppid, SystemInfo.deviceUniqueIdentifier, currentPromo.channelPackage, SystemInfo.deviceUniqueIdentifier, "Click-" + currentPromo.promoPackageName);
+            BelviNia.TJAndroid.Tools.TJTools.Instance.OpenApp(currentPromo.promoPackageName);
+            ShowIcon();
         }
         IEnumerator GetSprite(string url, System.Action<Sprite> action)
         {
@@ -97,6 +101,7 @@ namespace VELMENEX.SDK.TJLocation
         }
         private void OnEnable()
         {
+            StartCoroutine(CycleAnim());
         }
         IEnumerator CycleAnim()
         {

@@ -1,0 +1,10 @@
+namespace VELMENEX.DevKit
+{
+    public static class APP
+    {
+        public class Manager : KBI<Manager>
+        {
+            public string channel;
+        }
+    }
+}
