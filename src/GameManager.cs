@@ -21,10 +21,6 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         gm = this;
-    }
-
-    void Start()
-    {
         player = FindObjectOfType<HandleMovement>().transform;
         finish = FindObjectOfType<FinishEffect>().transform;
         startZ = player.position.z;
