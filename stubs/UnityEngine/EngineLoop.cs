@@ -144,7 +144,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour b)
         {
-            if (b.gameObject == null || !b.gameObject.activeInHierarchy)
+            if (building != null || b.gameObject == null || !b.gameObject.activeInHierarchy)
             {
                 return;
             }
@@ -160,7 +160,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            foreach (GameObject o in Subtree(go).Where(o => o == go || o.activeSelf))
+            foreach (GameObject o in Subtree(go))
             {
                 if (!nowActive)
                 {
