@@ -27,6 +27,15 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The camera refreshes the static back limit only in its FixedUpdate, which may run after
+    /// this one: take it now so a run started at once is not judged by the last level's limit.
+    /// </summary>
+    void Start()
+    {
+        CameraMovement.MaxBackRangPosition = FindObjectOfType<CameraMovement>().MaxBackRangPositionGameObject.transform.position;
+    }
+
+    /// <summary>
     /// 当前关卡（从 0 开始），没有存档时为 0
     /// </summary>
     public static int GetCurLevel()

@@ -42,6 +42,7 @@ public static class Program
                     return "nothing to tap on " + Scenes.View();
                 }
                 handler.OnPointerClick(new PointerEventData());
+                EngineLoop.Frame();
                 return Scenes.View();
             case "click" when words.Length == 2:
                 GameObject go = GameObject.Find(words[1]);
@@ -51,6 +52,7 @@ public static class Program
                     return "no button " + words[1] + " on show";
                 }
                 button.onClick.Invoke();
+                EngineLoop.Frame();
                 return Scenes.View();
             case "hold" when words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y):
                 Input.mousePosition = new Vector3(x, y);
