@@ -1,5 +1,4 @@
 // Stand-in for DOTween (DG.Tweening): float tweens that advance with the engine's frames.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
