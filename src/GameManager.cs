@@ -14,6 +14,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     const int MaxLevel = 69;
 
+    HandleMovement movement;
     Transform player;
     Transform finish;
     float startZ;
@@ -21,7 +22,8 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         gm = this;
-        player = FindObjectOfType<HandleMovement>().transform;
+        movement = FindObjectOfType<HandleMovement>();
+        player = movement.transform;
         finish = FindObjectOfType<FinishEffect>().transform;
         startZ = player.position.z;
     }
@@ -56,9 +58,13 @@ public class GameManager : MonoBehaviour
         SceneManager.LoadScene("Level" + (GetCurLevel() + 1));
     }
 
+    /// <summary>
+    /// The player moves only while the game runs, as the camera does.
+    /// </summary>
     void FixedUpdate()
     {
-        if (!boolGameStart || boolGameComplete || boolGameOver)
+        movement.enabled = boolGameStart && !boolGameComplete && !boolGameOver;
+        if (!movement.enabled)
         {
             return;
         }

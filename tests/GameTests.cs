@@ -60,18 +60,25 @@ public class GameTests : World
         Assert.Equal("StartPanel: SoundBtn, MusicONImg", Scenes.View());
         Assert.True(AudioManager.IsPlayingClip(0));
         Assert.Equal(1, PlayerPrefs.GetInt("SoundSwitch"));
+        Frames(1);
         Click("SoundBtn");
         Assert.Equal("StartPanel: SoundBtn, MusicOffImg", Scenes.View());
         Assert.False(AudioManager.IsPlayingClip(0));
         Assert.Equal(0, PlayerPrefs.GetInt("SoundSwitch"));
+        // A click during a running shake starts from the bound scale: the button ends at its size.
+        Frames(1);
+        Click("SoundBtn");
+        Frames(20);
+        Assert.Equal(Vector3.one, GameObject.Find("SoundBtn").transform.localScale);
     }
 
     [Fact]
     public void G3_TapStartsGameCameraRunsUntilComplete()
     {
         StartGame();
-        Frames(2);
+        Frames(60);
         Assert.Equal(-25.4f, CamZ, 3);
+        Assert.Equal(0f, Gm.GetLevelProgress());
         Tap();
         Assert.True(Gm.boolGameStart);
         Assert.Equal("GamePanel", Scenes.Shown().name);
@@ -98,19 +105,20 @@ public class GameTests : World
     public void G5_HeldPointerPlacesPlayerReleasedItRuns()
     {
         StartGame();
+        Tap();
         Hold(270, 1440);
         Frames(3);
-        // Viewport (0.25, 0.75); z adds the offset from the camera (25.4) taken at press, once.
-        Assert.Equal("(0.25, 0.00, 26.15)", PlayerAt);
+        // Viewport (0.25, 0.75); z adds the offset from the camera (25.32, one step after the tap) taken at press, once.
+        Assert.Equal("(0.25, 0.00, 26.07)", PlayerAt);
         Input.mousePosition = new Vector3(810, 0);
         Frames(1);
-        Assert.Equal("(0.75, 0.00, 25.40)", PlayerAt);
+        Assert.Equal("(0.75, 0.00, 25.32)", PlayerAt);
         Input.SetMouseButton(0, false);
         Frames(2);
-        Assert.Equal("(0.75, 0.00, 33.40)", PlayerAt);
+        Assert.Equal("(0.75, 0.00, 33.32)", PlayerAt);
         Hold(540, 0);
         Frames(1);
-        Assert.Equal("(0.50, 0.00, 58.80)", PlayerAt);
+        Assert.Equal("(0.50, 0.00, 58.16)", PlayerAt);
     }
 
     [Fact]
@@ -159,6 +167,7 @@ public class GameTests : World
     {
         PlayerPrefs.SetInt("CurLevel", 69);
         StartGame();
+        Object.FindObjectOfType<HandleMovement>().transform.position = new Vector3(0, 0, Scenes.FinishZ);
         Frames(60);
         Assert.False(Gm.boolGameComplete);
         Tap();
