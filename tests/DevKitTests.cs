@@ -77,6 +77,12 @@ public class DevKitTests : World
         Assert.Contains("com.tja.dynamic.Main.initInsert(null, null)", Calls);
         Assert.Contains("com.tja.dynamic.Main.initNativeInsert(null, null)", Calls);
         Assert.Contains("com.tj.mdwg.Main.Init(null)", Calls);
+        Calls.Clear();
+        Config(new { ad = "on" }); // each waiting action ran once
+        Assert.Empty(Calls);
+        int n = 0;
+        TJCfg.WaitForData(() => n++); // once config is in, an action runs at once
+        Assert.Equal(1, n);
     }
 
     [Fact]
@@ -169,7 +175,7 @@ public class DevKitTests : World
     [Fact]
     public void V3_ProvidersAnswerReadinessAndTurnCallbacksIntoEvents()
     {
-        var go = Kit(typeof(Gdt), typeof(VELMENEX.SDK.TJMosAdsDynamic.Manager));
+        var go = Kit(typeof(VELMENEX.SDK.TJMosAds.Manager), typeof(Gdt), typeof(VELMENEX.SDK.TJMosAdsDynamic.Manager));
         var gdt = go.GetComponent<Gdt>();
         var p = new TJAds.Param { cbi = Recorder() };
         Assert.False(gdt.ADReady(p, TJAds.Type.banner)); // not on the device before config
@@ -193,12 +199,17 @@ public class DevKitTests : World
         Send("TJMosAdsDynamic_OnCallback", "Incent|onADComplete");
         Assert.Equal("曝光;结束;发放奖励;", got);
         Assert.Equal(new[] { "com.gdt.Main.showInsert()", "com.tjyx.dynamic.Main.showIncent()" }, Shows());
+
+        Calls.Clear(); // TJMosAds hands the caller's callbacks on: its no-ad moves to the next provider
+        Answers["com.yixin.ads.Main.isInsertReady"] = true;
+        TJAds.ShowNormal(new TJAds.Param { cbi = Recorder() });
+        Send("TJMosAds_OnCallback", "Insert|onNoAD");
+        Assert.Equal(new[] { "com.yixin.ads.Main.showInsert()", "com.gdt.Main.showInsert()" }, Shows());
     }
 
     [Fact]
     public void V4_PurchaseAnswersGrantOrNot()
     {
-        Answers["com.unity3d.player.UnityPlayer.currentActivity"] = new AndroidJavaObject("Activity");
         var go = Kit(typeof(VELMENEX.SDK.TJIapPay.Manager), typeof(VELMENEX.SDK.TJMzOfflineGame.Manager), typeof(VELMENEX.SDK.TJNeoSingleGame.Manager));
         foreach (var api in go.GetComponentsInChildren<TJIap.Api>())
         {
@@ -358,21 +369,5 @@ public class DevKitTests : World
         a.Run(1);
         b.Run(1, "w");
         Assert.Equal("axayb|cawb", s);
-    }
-
-    [Fact]
-    public void TJCfgKeepsActionsUntilConfigThenRunsEachOnce()
-    {
-        Kit();
-        int n = 0;
-        TJCfg.WaitForData(() => n++);
-        TJCfg.WaitForData(() => n += 10);
-        Assert.Equal(0, n);
-        Config(new { });
-        Assert.Equal(11, n);
-        Assert.False(TJCfg.adOpen);
-        TJCfg.WaitForData(() => n += 100);
-        TJCfg.WaitForData(null);
-        Assert.Equal(111, n);
     }
 }

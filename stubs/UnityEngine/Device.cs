@@ -13,7 +13,7 @@ namespace UnityEngine
         // Each call as "class.method(arg, arg)", a new object as "class.<init>(…)".
         public static readonly List<string> calls = new List<string>();
 
-        // What Call<T>, CallStatic<T> and GetStatic<T> answer, keyed "class.member"; else default.
+        // What Call<T> and GetStatic<T> answer, keyed "class.member"; else default.
         public static readonly Dictionary<string, object> answers = new Dictionary<string, object>();
 
         readonly string className;
@@ -52,6 +52,11 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
+            // A phone always has a current activity; the host may set another.
+            if (fieldName == "currentActivity" && !answers.ContainsKey(className + "." + fieldName))
+            {
+                return (T)(object)new AndroidJavaObject("Activity");
+            }
             return Answer<T>(fieldName);
         }
 

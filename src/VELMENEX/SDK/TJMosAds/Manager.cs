@@ -121,16 +121,16 @@ namespace VELMENEX.SDK.TJMosAds
                     ShowBanner();
                     break;
                 case TJAds.Type.normal://插屏
-                    ShowInsert();
+                    ShowInsert(param.cbi);
                     break;
                 case TJAds.Type.reward1://视频
-                    ShowVideo();
+                    ShowVideo(param.cbi);
                     break;
                 case TJAds.Type.reward2://开屏
-                    ShowSplash();
+                    ShowSplash(param.cbi);
                     break;
                 case TJAds.Type.reward3://看视频得奖励
-                    ShowInsert();
+                    ShowInsert(param.cbi);
                     break;
             }
         }
@@ -165,21 +165,21 @@ namespace VELMENEX.SDK.TJMosAds
             jo.Call("showBanner");
         }
 
-        private void ShowInsert()
+        private void ShowInsert(CallbackInfo cbi)
         {
-            insertCallback = new CallbackInfo();
+            insertCallback = cbi;
             jo.Call("showInsert");
         }
 
-        private void ShowSplash()
+        private void ShowSplash(CallbackInfo cbi)
         {
-            splashCallback = new CallbackInfo();
+            splashCallback = cbi;
             jo.Call("showSplash");
         }
 
-        private void ShowVideo()
+        private void ShowVideo(CallbackInfo cbi)
         {
-            ShowSplash();
+            ShowSplash(cbi);
         }
 
         private bool SplashReady()
