@@ -503,6 +503,8 @@ public partial class LORVOTECBase : TJMonoLogger
                         adsList[curVideoIndex].OnADCallBack(result);
                     else if (result.Contains("Native"))
                         adsList[curNativeIndex].OnADCallBack(result);
+                    else if (result.Contains("Awake"))
+                        adsList.Find(item => item is GdtAds).OnADCallBack(result);
                 }
                 catch (Exception e)
                 {

@@ -29,7 +29,7 @@ public partial class LORVOTECBase
     {
         if (SDKData.GdtAppId.Length > 0)
         {
-            InitAds(new GdtAds(), SDKData.GdtAppId, SDKData.GdtBannerKey, SDKData.GdtInsertKey, SDKData.GdtIncentKey, SDKData.GdtSplashKey, SDKData.GdtNativeKey);
+            InitAds(new GdtAds(), SDKData.GdtAppId, SDKData.GdtBannerKey, SDKData.GdtInsertKey, SDKData.GdtIncentKey, SDKData.GdtSplashKey, SDKData.GdtNativeKey, SDKData.GdtIncentInsertKey);
         }
         if (SDKData.AliGameAppId.Length > 0)
         {

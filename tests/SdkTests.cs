@@ -127,6 +127,24 @@ public class SdkTests : World
         shown = null;
         sdk.ShowIncent(r => shown = r);
         Assert.False(shown);
+
+        // GdtAds' no-ad: an incent falls back to a ready insert, a splash to a ready incent.
+        bool? incent = null;
+        Ready("com.tj.gdt.Main.isIncentReady");
+        sdk.ShowIncent(r => incent = r);
+        Ready("com.aligame.Main.isInsertReady");
+        Calls.Clear();
+        Send("OnADCallBack", "Incent|onNoAD");
+        Assert.Contains("com.aligame.Main.showInsert()", Calls);
+        Send("OnADReciever", "AliGameAds=Insert|onADClosed");
+        Assert.True(incent);
+        Ready("com.tj.gdt.Main.isSplashReady");
+        Ready("com.tj.gdt.Main.isIncentReady", false);
+        sdk.ShowSplash(r => shown = r);
+        Ready("com.aligame.Main.isIncentReady");
+        Calls.Clear();
+        Send("OnADCallBack", "Splash|onNoAD");
+        Assert.Contains("com.aligame.Main.showIncent()", Calls);
     }
 
     [Fact]
@@ -156,12 +174,22 @@ public class SdkTests : World
         Send("OnADCallBack", "Native|onADExposure");
         Assert.True(native);
         sdk.CloseNative();
-        sdk.ShowAwake();
+        bool? awake = null;
+        sdk.ShowAwake(r => awake = r);
+        Send("OnADCallBack", "Awake|onADClosed");
+        Assert.True(awake);
         sdk.RemoveAd();
         foreach (string m in new[] { "showNative", "closeNative", "showAwake", "removeAd" })
         {
             Assert.Contains("com.tj.gdt.Main." + m + "()", Calls);
         }
+
+        bool? incentInsert = null;
+        Ready("com.tj.gdt.Main.isIncentInsertReady");
+        sdk.ShowIncentInsert(r => incentInsert = r);
+        Assert.Contains("com.tj.gdt.Main.showIncentInsert()", Calls);
+        Send("OnADCallBack", "IncentInsert|onADComplete");
+        Assert.True(incentInsert);
     }
 
     [Fact]
@@ -171,9 +199,14 @@ public class SdkTests : World
         SDKData.TjapAppId = "TJAP";
         try
         {
-            Fresh();
+            LORVOTEC sdk = Fresh();
             string log = Logs(() => Send("OnRecieveLog", "initSuccess"));
             Assert.Contains("[TjapAds] Tjap 初始化成功", log);
+            bool? splash = null;
+            sdk.ShowSplash(r => splash = r);
+            Assert.Contains("com.tjap.Main.showSplash()", Calls);
+            Send("OnADCallBack", "Splash|onADClosed");
+            Assert.True(splash);
             log = Logs(() => Send("OnRecieveLog", "initFail"));
             Assert.Contains("Error: [TjapAds] Tjap 初始化失败", log);
         }

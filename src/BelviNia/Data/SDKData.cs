@@ -16,6 +16,7 @@ namespace BelviNia.Data
         public static string GdtIncentKey = "YOUR_GDT_INCENT_KEY";
         public static string GdtSplashKey = "YOUR_GDT_SPLASH_KEY";
         public static string GdtNativeKey = "YOUR_GDT_NATIVE_KEY";
+        public static string GdtIncentInsertKey = "YOUR_GDT_INCENT_INSERT_KEY";
 
         public static string AliGameAppId = "YOUR_ALIGAME_APP_ID";
         public static string AliGameBannerKey = "YOUR_ALIGAME_BANNER_KEY";
@@ -38,6 +39,7 @@ namespace BelviNia.Data
             { "GdtIncentKey", "广点通 激励视频" },
             { "GdtSplashKey", "广点通 开屏" },
             { "GdtNativeKey", "广点通 原生" },
+            { "GdtIncentInsertKey", "广点通 激励插屏" },
             { "AliGameAppId", "阿里游戏 AppId" },
             { "AliGameBannerKey", "阿里游戏 横幅" },
             { "AliGameInsertKey", "阿里游戏 插屏" },

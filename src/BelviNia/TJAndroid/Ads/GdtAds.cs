@@ -9,7 +9,7 @@ namespace BelviNia.TJAndroid.Ads
     {
         private Action<bool> awakeCallBack;
 
-        // key: appId, banner, insert, incent, splash, native
+        // key: appId, banner, insert, incent, splash, native, incentInsert
         public override void Init(string[] key)
         {
             if (key.Length == 0 || key[0] == null)
@@ -24,7 +24,7 @@ namespace BelviNia.TJAndroid.Ads
             {
                 jo.Call("initBanner", key[0], key[1], (int)bannerPos, (int)bannerWidth);
             }
-            string[] inits = { "initInsert", "initIncent", "initSplash", "initNative" };
+            string[] inits = { "initInsert", "initIncent", "initSplash", "initNative", "initIncentInsert" };
             for (int i = 2; i < key.Length && i - 2 < inits.Length; i++)
             {
                 if (key[i] != null)
@@ -44,6 +44,11 @@ namespace BelviNia.TJAndroid.Ads
         public override bool IsInsertReady()
         {
             return jo.Call<bool>("isInsertReady");
+        }
+
+        public override bool IsIncentInsertReady()
+        {
+            return jo.Call<bool>("isIncentInsertReady");
         }
 
         public override bool IsIncentReady()
@@ -74,6 +79,13 @@ namespace BelviNia.TJAndroid.Ads
             TJLog("展示插屏广告");
             insertCallBack = ac;
             jo.Call("showInsert");
+        }
+
+        public override void ShowIncentInsert(Action<bool> ac)
+        {
+            TJLog("展示激励插屏广告");
+            incentInsertCallBack = ac;
+            jo.Call("showIncentInsert");
         }
 
         public override void ShowIncent(Action<bool> ac)
@@ -117,43 +129,254 @@ namespace BelviNia.TJAndroid.Ads
         }
 
         /// <summary>
-        /// "类型|状态"：展示完成（横幅、原生为曝光，激励视频为完成，其余为关闭）回调 true，无广告或出错回调 false
+        /// "类型|状态"：展示完成（横幅、原生为曝光，激励视频、激励插屏为完成，其余为关闭）回调 true，出错回调 false；
+        /// 无广告回调 false，激励视频改展示可用的插屏，开屏改展示可用的激励视频
         /// </summary>
         public override void OnADCallBack(string str)
         {
             TJLog("广告回调: " + str);
-            string[] strs = str.Split('|');
+            string[] strs = str.Split(new char[] { '|' });
             string state = strs.Length > 1 ? strs[1] : string.Empty;
             switch (strs[0])
             {
                 case AdsTypes.banner:
-                    Result(ref bannerCallBack, state, AdsStates.exposure);
-                    break;
-                case AdsTypes.insert:
-                    Result(ref insertCallBack, state, AdsStates.closed);
-                    break;
-                case AdsTypes.incent:
-                    Result(ref incentCallBack, state, AdsStates.complete);
-                    break;
-                case AdsTypes.splash:
-                    Result(ref splashCallBack, state, AdsStates.closed);
-                    break;
-                case AdsTypes.native:
-                    Result(ref nativeCallBack, state, AdsStates.exposure);
-                    break;
-                case AdsTypes.awake:
-                    Result(ref awakeCallBack, state, AdsStates.closed);
-                    break;
-            }
-        }
+                    switch (state)
+                    {
+                        case AdsStates.recive:
+                            TJLog("收到Banner广告");
+                            break;
 
-        private static void Result(ref Action<bool> callBack, string state, string success)
-        {
-            if (callBack != null && (state == success || state == AdsStates.noAD || state == AdsStates.error))
-            {
-                Action<bool> ac = callBack;
-                callBack = null;
-                ac(state == success);
+                        case AdsStates.noAD:
+                            TJLog("无Banner广告");
+                            if (bannerCallBack != null) { bannerCallBack(false); bannerCallBack = null; }
+                            break;
+
+                        case AdsStates.exposure:
+                            TJLog("曝光Banner广告");
+                            if (bannerCallBack != null) { bannerCallBack(true); bannerCallBack = null; }
+                            break;
+
+                        case AdsStates.clicked:
+                            TJLog("点击Banner广告");
+                            break;
+
+                        case AdsStates.closed:
+                            TJLog("关闭Banner广告");
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("Banner广告出错");
+                            if (bannerCallBack != null) { bannerCallBack(false); bannerCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它Banner回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.insert:
+                    switch (state)
+                    {
+                        case AdsStates.recive:
+                            TJLog("收到插屏广告");
+                            break;
+
+                        case AdsStates.noAD:
+                            TJLog("无插屏广告");
+                            if (insertCallBack != null) { insertCallBack(false); insertCallBack = null; }
+                            break;
+
+                        case AdsStates.exposure:
+                            TJLog("曝光插屏广告");
+                            break;
+
+                        case AdsStates.clicked:
+                            TJLog("点击插屏广告");
+                            break;
+
+                        case AdsStates.closed:
+                            TJLog("关闭插屏广告");
+                            if (insertCallBack != null) { insertCallBack(true); insertCallBack = null; }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("插屏广告出错");
+                            if (insertCallBack != null) { insertCallBack(false); insertCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它插屏回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.incentInsert:
+                    switch (state)
+                    {
+                        case AdsStates.noAD:
+                            TJLog("无激励插屏广告");
+                            if (incentInsertCallBack != null) { incentInsertCallBack(false); incentInsertCallBack = null; }
+                            break;
+
+                        case AdsStates.exposure:
+                            TJLog("曝光激励插屏广告");
+                            break;
+
+                        case AdsStates.complete:
+                            TJLog("完成激励插屏广告");
+                            if (incentInsertCallBack != null) { incentInsertCallBack(true); incentInsertCallBack = null; }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("激励插屏广告出错");
+                            if (incentInsertCallBack != null) { incentInsertCallBack(false); incentInsertCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它激励插屏回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.incent:
+                    switch (state)
+                    {
+                        case AdsStates.recive:
+                            TJLog("收到激励视频广告");
+                            break;
+
+                        case AdsStates.noAD:
+                            TJLog("无激励视频广告");
+                            if (incentCallBack != null)
+                            {
+                                Action<bool> ac = incentCallBack;
+                                incentCallBack = null;
+                                if (LORVOTECBase.Instance.IsInsertReady())
+                                {
+                                    LORVOTECBase.Instance.ShowInsert(ac);
+                                }
+                                else
+                                {
+                                    ac(false);
+                                }
+                            }
+                            break;
+
+                        case AdsStates.exposure:
+                            TJLog("曝光激励视频广告");
+                            break;
+
+                        case AdsStates.closed:
+                            TJLog("关闭激励视频广告");
+                            break;
+
+                        case AdsStates.complete:
+                            TJLog("完成激励视频广告");
+                            if (incentCallBack != null) { incentCallBack(true); incentCallBack = null; }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("激励视频广告出错");
+                            if (incentCallBack != null) { incentCallBack(false); incentCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它激励视频回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.splash:
+                    switch (state)
+                    {
+                        case AdsStates.exposure:
+                            TJLog("曝光开屏广告");
+                            break;
+
+                        case AdsStates.closed:
+                            TJLog("关闭开屏广告");
+                            if (splashCallBack != null) { splashCallBack(true); splashCallBack = null; }
+                            break;
+
+                        case AdsStates.noAD:
+                            TJLog("无开屏广告");
+                            if (splashCallBack != null)
+                            {
+                                Action<bool> ac = splashCallBack;
+                                splashCallBack = null;
+                                if (LORVOTECBase.Instance.IsIncentReady())
+                                {
+                                    LORVOTECBase.Instance.ShowIncent(ac);
+                                }
+                                else
+                                {
+                                    ac(false);
+                                }
+                            }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("开屏广告出错");
+                            if (splashCallBack != null) { splashCallBack(false); splashCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它开屏回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.native:
+                    switch (state)
+                    {
+                        case AdsStates.noAD:
+                            TJLog("无原生广告");
+                            if (nativeCallBack != null) { nativeCallBack(false); nativeCallBack = null; }
+                            break;
+
+                        case AdsStates.exposure:
+                            TJLog("曝光原生广告");
+                            if (nativeCallBack != null) { nativeCallBack(true); nativeCallBack = null; }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("原生广告出错");
+                            if (nativeCallBack != null) { nativeCallBack(false); nativeCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它原生回调：" + state);
+                            break;
+                    }
+                    break;
+
+                case AdsTypes.awake:
+                    switch (state)
+                    {
+                        case AdsStates.noAD:
+                            TJLog("无唤醒页");
+                            if (awakeCallBack != null) { awakeCallBack(false); awakeCallBack = null; }
+                            break;
+
+                        case AdsStates.closed:
+                            TJLog("关闭唤醒页");
+                            if (awakeCallBack != null) { awakeCallBack(true); awakeCallBack = null; }
+                            break;
+
+                        case AdsStates.error:
+                            TJLog("唤醒页出错");
+                            if (awakeCallBack != null) { awakeCallBack(false); awakeCallBack = null; }
+                            break;
+
+                        default:
+                            TJLog("其它唤醒页回调：" + state);
+                            break;
+                    }
+                    break;
+
+                default:
+                    break;
             }
         }
     }
