@@ -4,8 +4,8 @@ using UnityEngine;
 public class AudioManager : MonoBehaviour
 {
     /// <summary>
-    /// Static pools shared by every instance; sources are reused when idle and never removed, so
-    /// the pools only grow.
+    /// Static pools shared by every instance; sources are reused when idle and removed only when
+    /// destroyed with their manager.
     /// </summary>
     static List<AudioSource> List_SoundAS = new List<AudioSource>();
     static List<AudioSource> List_MusicAS = new List<AudioSource>();
@@ -108,6 +108,9 @@ public class AudioManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        // Sources of a manager destroyed by a scene load leave the static pools.
+        List_SoundAS.RemoveAll(ac => ac == null);
+        List_MusicAS.RemoveAll(ac => ac == null);
 
         // Restores the saved master switch; AudioListener.volume scales every source.
         if (Switch)

@@ -31,9 +31,9 @@ public class HandleMovement : MonoBehaviour
             
             
             mousePos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-            // Viewport x (0 to 1) becomes world x; z is viewport y plus offset z, e.g. (0.5, 0.3)
-            // with offset.z 25 gives (0.5, 0, 25.3).
-            Vector3 position = new Vector3(mousePos.x, 0, mousePos.y + offset.z);
+            // Viewport x (0 to 1) becomes world x; z is viewport y plus offset z from the camera's z, e.g. (0.5, 0.3)
+            // with offset.z 25 and the camera at 10 gives (0.5, 0, 35.3).
+            Vector3 position = new Vector3(mousePos.x, 0, mousePos.y + offset.z + FindObjectOfType<CameraMovement>().transform.position.z);
 
             
             rb.MovePosition(position);

@@ -95,6 +95,7 @@ public class PanelManager : MonoSingleMode<PanelManager>
             else
             {
                 Debug.LogError("栈顶元素为空");
+                mSceneStack.Pop();
             }
         }
         else

@@ -108,17 +108,21 @@ public class GameTests : World
         Tap();
         Hold(270, 1440);
         Frames(3);
-        // Viewport (0.25, 0.75); z adds the offset from the camera (25.32, one step after the tap) taken at press, once.
-        Assert.Equal("(0.25, 0.00, 26.07)", PlayerAt);
+        // Viewport (0.25, 0.75); z is viewport y plus the offset from the camera taken at press, once:
+        // the player keeps it while the camera moves 0.08 a step.
+        Assert.Equal("(0.25, 0.00, 0.91)", PlayerAt);
         Input.mousePosition = new Vector3(810, 0);
         Frames(1);
-        Assert.Equal("(0.75, 0.00, 25.32)", PlayerAt);
+        Assert.Equal("(0.75, 0.00, 0.24)", PlayerAt);
         Input.SetMouseButton(0, false);
         Frames(2);
-        Assert.Equal("(0.75, 0.00, 33.32)", PlayerAt);
+        Assert.Equal("(0.75, 0.00, 8.24)", PlayerAt);
+        // Pressed again after the camera advanced: the player stays at its new offset.
         Hold(540, 0);
         Frames(1);
-        Assert.Equal("(0.50, 0.00, 58.16)", PlayerAt);
+        Assert.Equal("(0.50, 0.00, 8.24)", PlayerAt);
+        Frames(10);
+        Assert.Equal("(0.50, 0.00, 9.04)", PlayerAt);
     }
 
     [Fact]
@@ -127,14 +131,14 @@ public class GameTests : World
         PlayerPrefs.SetInt("CurLevel", 4);
         StartGame();
         Tap();
-        Hold(540, 0);
-        Frames(400);
+        // Held back as by an obstacle (the engine stand-in has no collisions): at the camera, behind its back limit.
+        Object.FindObjectOfType<HandleMovement>().transform.position = new Vector3(0, 0, CamZ);
+        Frames(1);
         Assert.True(Gm.boolGameOver);
         Assert.Equal("GameOverPanel: RestartBtn, LevelText \"第 5 关\"", Scenes.View());
         float z = CamZ;
         Frames(2);
         Assert.Equal(z, CamZ);
-        Input.SetMouseButton(0, false);
         GameManager old = Gm;
         Click("RestartBtn");
         Frames(1);
@@ -205,6 +209,16 @@ public class GameTests : World
         pm.HidePanel();
         Assert.Null(Scenes.Shown());
         Assert.Contains("Error: 栈为空，没有面板可以隐藏", Logs(pm.HidePanel));
+        // A destroyed panel on top is dropped, so hiding goes on below it (and HideAllPanel ends).
+        pm.OpenPanel(PanelName.StartPanel);
+        SceneCtrl game = pm.mSceneCtrlArray[(int)PanelName.GamePanel];
+        pm.mSceneCtrlArray[(int)PanelName.GamePanel] = new GameObject("Gone", typeof(RectTransform), typeof(SceneCtrl)).GetComponent<SceneCtrl>();
+        pm.OpenPanel(PanelName.GamePanel);
+        Object.Destroy(pm.mSceneCtrlArray[(int)PanelName.GamePanel].gameObject);
+        pm.mSceneCtrlArray[(int)PanelName.GamePanel] = game;
+        string log = Logs(() => { pm.HidePanel(); pm.HidePanel(); pm.HidePanel(); });
+        Assert.Single(log.Split('\n'), l => l.Contains("栈顶元素为空"));
+        Assert.Contains("栈为空，没有面板可以隐藏", log);
     }
 
     [Fact]
@@ -245,6 +259,13 @@ public class GameTests : World
         Assert.Equal("000", "" + PlayerPrefs.GetInt("MusicSwitch") + PlayerPrefs.GetInt("SoundSwitch") + PlayerPrefs.GetInt("AudioSwitch"));
         AudioManager.Switch = true;
         Assert.Equal(1, AudioListener.volume);
+        // Sources destroyed with their manager leave the pools when the next manager wakes.
+        AudioManager.Stop(1);
+        AudioManager.PlaySound(0);
+        Object.Destroy(Sources().Single(s => s.isPlaying && !s.loop));
+        Object.Destroy(new GameObject("LevelAudio", typeof(AudioManager)));
+        AudioManager.Instance = am;
+        Assert.False(AudioManager.IsPlaying);
     }
 
     [Fact]
