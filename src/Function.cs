@@ -12,9 +12,9 @@ public class Function
         {
             if (File.Exists(d))
             {
-                if (d.Contains("svn"))
+                if (Path.GetFileName(d).Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
 
                 FileInfo fi = new FileInfo(d);
@@ -24,9 +24,9 @@ public class Function
             }
             else
             {
-                if (d.Contains("svn"))
+                if (Path.GetFileName(d).Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
 
                 DirectoryInfo d1 = new DirectoryInfo(d);
@@ -35,7 +35,11 @@ public class Function
                     DeleteFolder(d1.FullName);
                 }
 
-                Directory.Delete(d);
+                // A folder that still holds an svn entry stays.
+                if (d1.GetFileSystemInfos().Length == 0)
+                {
+                    Directory.Delete(d);
+                }
             }
         }
     }
@@ -63,6 +67,8 @@ public class Function
             {
                 DirectoryInfo svnDirectory = new DirectoryInfo(u);
                 svnDirectory.Attributes = FileAttributes.Normal;
+                foreach (FileInfo fi in svnDirectory.GetFiles("*", SearchOption.AllDirectories))
+                    fi.Attributes = FileAttributes.Normal;
                 Directory.Delete(u, true);
                 Debug.Log(u);
             }
@@ -242,8 +248,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("tencent"))   
@@ -273,8 +279,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("qqPay"))   
@@ -304,8 +310,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("tencent"))   
@@ -335,8 +341,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("wx"))   
@@ -366,8 +372,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("qihoosdkgame"))   
@@ -397,8 +403,8 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNode xn4 = element.SelectSingleNode("intent-filter");
-                    foreach (XmlElement x1 in xn4.ChildNodes)          
+                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement x1 in xn4)          
                     {  
                         string x1String =  x1.GetAttribute("android:scheme"); 
                         if (x1String.Contains("dcnspsdk"))   

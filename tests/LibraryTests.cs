@@ -29,9 +29,14 @@ public class LibraryTests : World
         Write("d/sub/a.txt");
         Function.DeleteFolder(PathOf("d"));
         Assert.Empty(Directory.GetFileSystemEntries(PathOf("d")));
-        Write("d/.svn/e");
-        Function.DeleteFolder(PathOf("d"));
-        Assert.True(File.Exists(PathOf("d/.svn/e")));
+        // svn entries and the folders holding them stay, the rest goes, also under a path that names svn.
+        Write("svn/d/.svn/e");
+        Write("svn/d/sub/.svn/e");
+        Write("svn/d/sub/a.txt");
+        Write("svn/d/a.txt");
+        Function.DeleteFolder(PathOf("svn/d"));
+        Assert.True(File.Exists(PathOf("svn/d/.svn/e")) && File.Exists(PathOf("svn/d/sub/.svn/e")));
+        Assert.False(File.Exists(PathOf("svn/d/a.txt")) || File.Exists(PathOf("svn/d/sub/a.txt")));
 
         string ro = Write("ro.txt");
         File.SetAttributes(ro, FileAttributes.ReadOnly);
