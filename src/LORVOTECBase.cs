@@ -14,6 +14,7 @@ using BelviNia.Tools;
 using BelviNia.TJAndroid.Pay;
 using BelviNia.LANLANIA;
 using System.Reflection;
+using System.Globalization;
 
 public partial class LORVOTECBase : TJMonoLogger
 {
@@ -684,7 +685,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						}
 						
 						//显示的概率，如果超出比率，则取另外一个可用平台的广告
-						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.banner].ToString());
+						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.banner].ToString(), CultureInfo.InvariantCulture);
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
@@ -710,7 +711,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						else
 						{
 							//比率超出则取另外一个adlist平台
-							curBannerIndex = curIndex;
+							curBannerIndex = curIndex == -1 ? 1 : curIndex;
 						}
 					}
                     adsList[curBannerIndex].ShowBanner(act);
@@ -729,7 +730,7 @@ public partial class LORVOTECBase : TJMonoLogger
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            ShowIOSBanner(null);
+            ShowIOSBanner(cb);
         }
     }
     //关闭横幅广告
@@ -938,7 +939,7 @@ public partial class LORVOTECBase : TJMonoLogger
                     else
                     {
 						//显示的概率，如果超出比率，则取另外一个可用平台的广告
-						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.inters].ToString());
+						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.inters].ToString(), CultureInfo.InvariantCulture);
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
@@ -964,7 +965,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						else
 						{
 							//比率超出则取另外一个adlist平台
-							curInsertIndex = curIndex;
+							curInsertIndex = curIndex == -1 ? 1 : curIndex;
 						}
                     }
                     adsList[curInsertIndex].ShowInsert(act);
@@ -1022,7 +1023,7 @@ public partial class LORVOTECBase : TJMonoLogger
 					else
 					{
                         //显示的概率，如果超出比率，则取另外一个可用平台的广告
-						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.inters].ToString());
+						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.inters].ToString(), CultureInfo.InvariantCulture);
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
@@ -1048,7 +1049,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						else
 						{
 							//比率超出则取另外一个adlist平台
-							curIncentInsertIndex = curIndex;
+							curIncentInsertIndex = curIndex == -1 ? 1 : curIndex;
 						}
 					}
 					adsList[curIncentInsertIndex].ShowIncentInsert(act);
@@ -1179,7 +1180,7 @@ public partial class LORVOTECBase : TJMonoLogger
 					else
 					{
 						//显示的概率，如果超出比率，则取另外一个可用平台的广告
-						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.splash].ToString());
+						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.splash].ToString(), CultureInfo.InvariantCulture);
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
@@ -1205,7 +1206,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						else
 						{
 							//比率超出则取另外一个adlist平台
-							curIncentIndex = curIndex;
+							curIncentIndex = curIndex == -1 ? 1 : curIndex;
 						}
 
 					}
@@ -1317,7 +1318,7 @@ public partial class LORVOTECBase : TJMonoLogger
 					else
 					{
 						//显示的概率，如果超出比率，则取另外一个可用平台的广告
-						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.splash].ToString());
+						float showRate = float.Parse(adLocation.GetAdExtraDic()[AdLocation.AdType.splash].ToString(), CultureInfo.InvariantCulture);
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
@@ -1343,7 +1344,7 @@ public partial class LORVOTECBase : TJMonoLogger
 						else
 						{
 							//比率超出则取另外一个adlist平台
-							curSplashIndex = curIndex;
+							curSplashIndex = curIndex == -1 ? 1 : curIndex;
 						}
 					}
                     adsList[curSplashIndex].ShowSplash(act);

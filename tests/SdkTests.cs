@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using BelviNia.Data;
 using BelviNia.TJAndroid.Ads;
@@ -230,7 +231,11 @@ public class SdkTests : World
         Assert.Equal(Loc.AdLocState.Open, sdk.GetAdLocState());
         Send("OnADLocCallBack", "off");
         Assert.Equal(Loc.AdLocState.Close, sdk.GetAdLocState());
+        // A locale with a decimal comma reads the dotted ratio too.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         Send("OnADLocCallBack", "value:0.5");
+        CultureInfo.CurrentCulture = culture;
         Send("OnADLocCallBack", "extra:[{\"adType\":\"aliRed\",\"adRate\":\"RED\"},{\"adType\":\"nope\",\"adRate\":\"1\"}]");
         Send("OnADLocCallBack", "wxmini:WX");
         Send("OnADLocCallBack", "config:{\"wugan\":\"off\"}");

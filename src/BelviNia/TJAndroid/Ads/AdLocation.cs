@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 namespace BelviNia.TJAndroid.Ads
@@ -106,7 +107,7 @@ namespace BelviNia.TJAndroid.Ads
                     {
                         TJLog("===== 互推比例 =====\n" + result);
                         result = result.Replace("value:", string.Empty);
-                        miniAdsValue = float.Parse(result);
+                        miniAdsValue = float.Parse(result, CultureInfo.InvariantCulture);
                         if (adLocCallBackList.ContainsKey(ConfigType.promo))
                         {
                             adLocCallBackList[ConfigType.promo](result);
