@@ -41,6 +41,7 @@ public class TuiaAdsController : MonoBehaviour {
         ImageUrl = jo.Call<string>("getAdsImage");
 
         var tempActivityUrl = jo.Call<string>("getAdsActivity");
+        jo.Dispose();
 
         // A null or empty result keeps the activity URL set on the field.
         if (tempActivityUrl != null && tempActivityUrl.Length > 0) // 避免使用默认的字符串

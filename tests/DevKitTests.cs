@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -69,7 +70,11 @@ public class DevKitTests : World
     {
         Kit(typeof(Gdt), typeof(VELMENEX.SDK.TJGdtDynamic.Manager), typeof(VELMENEX.SDK.TJGdtNativeDynamic.Manager), typeof(Mdwg));
         Assert.Empty(Calls);
+        // On a device whose locale writes decimals with a comma too.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         Config(new { ad = "on", adRate = Rate("banner", "0.25"), moduleState = Wugan("on") });
+        CultureInfo.CurrentCulture = culture;
         Assert.True(TJCfg.config && TJCfg.adOpen);
         Assert.Equal(0.25f, TJCfg.GetAdsRatio("banner"));
         Assert.True(TJCfg.GetModuleState(TJCfg.ModuleType.wugan));
@@ -205,6 +210,10 @@ public class DevKitTests : World
         TJAds.ShowNormal(new TJAds.Param { cbi = Recorder() });
         Send("TJMosAds_OnCallback", "Insert|onNoAD");
         Assert.Equal(new[] { "com.yixin.ads.Main.showInsert()", "com.gdt.Main.showInsert()" }, Shows());
+        got = "";
+        go.GetComponent<VELMENEX.SDK.TJMosAds.Manager>().ShowAD(p, TJAds.Type.reward1); // its video is the splash
+        Send("TJMosAds_OnCallback", "Splash|onADClosed");
+        Assert.Equal("关闭;", got);
     }
 
     [Fact]

@@ -64,6 +64,11 @@ namespace VELMENEX.SDK.TJLocation
             iconImage.raycastTarget = false;
             StartCoroutine(GetSprite(currentPromo.promoIconUrl, (sprite) =>
             {
+                // A failed download keeps the icon hidden and reports no show.
+                if (sprite == null)
+                {
+                    return;
+                }
                 iconImage.sprite = sprite;
                 iconImage.preserveAspect = true;
                 iconImage.color = Color.white;

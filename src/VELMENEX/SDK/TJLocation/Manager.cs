@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.Globalization;
 using VELMENEX.DevKit;
 using UnityEngine;
 namespace VELMENEX.SDK.TJLocation
@@ -36,7 +37,7 @@ namespace VELMENEX.SDK.TJLocation
                             List<AdRateData> adRateState = JsonConvert.DeserializeObject<List<AdRateData>>(config.adRate);   
                             foreach (var e in adRateState)
                             {
-                                TJCfg.SetAdsRatio(e.adType, float.Parse(e.adRate));
+                                TJCfg.SetAdsRatio(e.adType, float.Parse(e.adRate, CultureInfo.InvariantCulture));
                             }                            
                         }
                         if (config.moduleState != null)
