@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Index of the last level; completing it keeps the saved level there.
     /// </summary>
-    const int MaxLevel = 69;
+    public const int MaxLevel = 69;
 
     HandleMovement movement;
     Transform player;

@@ -4,15 +4,15 @@ public class GamePanel : SceneCtrl
 {
     Image ProgressImage;
 
-    Text CurrentLevelTxet;
-    Text NextLevelTxet;
+    Text CurrentLevelText;
+    Text NextLevelText;
 
     private void Awake()
     {
         ProgressImage = gameObject.FindChild<Image>("GamePanelFill");
 
-        CurrentLevelTxet = gameObject.FindChild<Text>("GamePanelCurrent");
-        NextLevelTxet = gameObject.FindChild<Text>("GamePanelNext");
+        CurrentLevelText = gameObject.FindChild<Text>("GamePanelCurrent");
+        NextLevelText = gameObject.FindChild<Text>("GamePanelNext");
     }
     // Use this for initialization
     void Start ()
@@ -25,16 +25,16 @@ public class GamePanel : SceneCtrl
     /// </summary>
     private void OnEnable()
     {
-        CurrentLevelTxet.text = (GameManager.GetCurLevel() + 1).ToString();
+        CurrentLevelText.text = (GameManager.GetCurLevel() + 1).ToString();
         // Index 69 is shown as level 70. From there on the next-level label reads "MAX" instead of
         // a number.
-        if (GameManager.GetCurLevel() >= 69)
+        if (GameManager.GetCurLevel() >= GameManager.MaxLevel)
         {
-            NextLevelTxet.text = "MAX";
+            NextLevelText.text = "MAX";
         }
         else
         {
-            NextLevelTxet.text = (GameManager.GetCurLevel() + 2).ToString();
+            NextLevelText.text = (GameManager.GetCurLevel() + 2).ToString();
         }
 
     }

@@ -5,7 +5,6 @@ public class HandleMovement : MonoBehaviour
     private Rigidbody rb;
     public Vector2 mousePos;
     public Vector3 offset,s;
-    Vector3 pos;
     public Vector3 BallPos;
     bool clicked;
 

@@ -3,40 +3,40 @@ using UnityEngine;
 public class Move : MonoBehaviour
 {
     public Vector3 moveLimit;
-    enum mov
+    enum Direction
     {
         left,rright,
     }
     /// <summary>
     /// Starts as left, the first enum value, so the first swing heads left.
     /// </summary>
-    mov moves;
+    Direction direction;
     private bool move;
     private void Start()
     {
-        fals();
+        Rest();
     }
 
     private void Update()
     {
         if (move)
         {
-            switch (moves)
+            switch (direction)
             {
-                case mov.left:
+                case Direction.left:
                     // Moves 2 units per second; direction flips once x passes -moveLimit.x or
                     // moveLimit.x.
                     transform.position -= Vector3.right * Time.deltaTime * 2;
                     if (transform.position.x <= -moveLimit.x)
                     {
-                        moves = mov.rright;
+                        direction = Direction.rright;
                     }
                     break;
-                case mov.rright:
+                case Direction.rright:
                     transform.position += Vector3.right * Time.deltaTime * 2;
                     if (transform.position.x >= moveLimit.x)
                     {
-                        moves = mov.left;
+                        direction = Direction.left;
                     }
                     break;
                 default:
@@ -45,15 +45,15 @@ public class Move : MonoBehaviour
         }
     }
 
-    void fals()
+    void Rest()
     {
-        // fals and tru schedule each other, so the object rests 2–3 s and swings 2–4 s, repeating.
-        Invoke("tru",Random.Range(2f, 3f));
+        // Rest and Swing schedule each other, so the object rests 2–3 s and swings 2–4 s, repeating.
+        Invoke("Swing",Random.Range(2f, 3f));
         move = false;
     }
-    void tru()
+    void Swing()
     {
-        Invoke("fals", Random.Range(2f,4f));
+        Invoke("Rest", Random.Range(2f,4f));
         move = true;
 
     }

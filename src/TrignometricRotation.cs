@@ -10,7 +10,7 @@ public class TrignometricRotation : MonoBehaviour
 
     //starting rotation values.
     private Vector3 StartRotation;    
-    private Vector3 FinalPosition;    
+    private Vector3 FinalRotation;    
 
     /// <summary>
     /// Oscillation is centred on the angles the object has at start.
@@ -30,11 +30,11 @@ public class TrignometricRotation : MonoBehaviour
 	void Update () {
 
 
-        //calculate final position.
-        FinalPosition.x = StartRotation.x + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.x) * RotationLimit.x;
-        FinalPosition.y = StartRotation.y + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.y) * RotationLimit.y;
-        FinalPosition.z = StartRotation.z + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.z) * RotationLimit.z;
-        transform.localEulerAngles = new Vector3(FinalPosition.x, FinalPosition.y, FinalPosition.z);
+        //calculate final rotation.
+        FinalRotation.x = StartRotation.x + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.x) * RotationLimit.x;
+        FinalRotation.y = StartRotation.y + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.y) * RotationLimit.y;
+        FinalRotation.z = StartRotation.z + Mathf.Sin(Time.timeSinceLevelLoad *  RotationFrequency.z) * RotationLimit.z;
+        transform.localEulerAngles = FinalRotation;
 
     }
 }

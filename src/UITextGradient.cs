@@ -18,11 +18,10 @@ public class UITextGradient : BaseMeshEffect
             return;
         }
 
-        Rect _rect = graphic.rectTransform.rect;
-        Vector2 _dir = UIGradientUtils.RotationDir(m_angle);
+        Vector2 dir = UIGradientUtils.RotationDir(m_angle);
 
         // Calculate color values
-        var matrix = UIGradientUtils.LocalPositionMatrix(new Rect(0f, 0f, 1f, 1f), _dir);
+        var matrix = UIGradientUtils.LocalPositionMatrix(new Rect(0f, 0f, 1f, 1f), dir);
 
         UIVertex vertex = new UIVertex();
         for (int i = 0; i < vh.currentVertCount; i++)
