@@ -1,4 +1,3 @@
-using CallBackInfo = CallbackInfo;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -54,7 +53,7 @@ public class LORVOTEC : LORVOTECBase{
     /// 广告Banner展示
     /// </summary>
     /// <param name="cb">Cb.</param>
-    public void ShowIOSBanner(CallBackInfo cb = null)
+    public void ShowIOSBanner(CallbackInfo cb = null)
     {
         // The Heyzap members go straight to the TJHeyzap singleton rather than through the base
         // class, so base-side banner handling does not apply to them.
@@ -89,7 +88,7 @@ public class LORVOTEC : LORVOTECBase{
     /// <summary>
     /// 展示广告激励视频
     /// </summary>
-    public void ShowIncentivized(CallBackInfo cb) { MonoSingleton<TJHeyzap>.Instance.ShowIncentivized(cb); }
+    public void ShowIncentivized(CallbackInfo cb) { MonoSingleton<TJHeyzap>.Instance.ShowIncentivized(cb); }
 
     /// <summary>
     /// 广告插屏是否准备好了
@@ -100,7 +99,7 @@ public class LORVOTEC : LORVOTECBase{
     /// <summary>
     /// 广告展示插屏
     /// </summary>
-    public void ShowInterstitial(CallBackInfo cb) { MonoSingleton<TJHeyzap>.Instance.ShowInterstitial(cb); }
+    public void ShowInterstitial(CallbackInfo cb) { MonoSingleton<TJHeyzap>.Instance.ShowInterstitial(cb); }
 
     #endregion
 
@@ -317,9 +316,7 @@ public class LORVOTEC : LORVOTECBase{
     /// <returns>The ad location status.</returns>
     public new AdLocation.AdLocState GetAdLocState()
     {
-
-        var adLocState = base.GetAdLocState();
-        return adLocState;
+        return base.GetAdLocState();
     }
 
     /// <summary>
@@ -490,7 +487,7 @@ public class LORVOTEC : LORVOTECBase{
 
     #region GameCenter
 
-    public void AuthenticateGameCenter(CallBackInfo cb = null)
+    public void AuthenticateGameCenter(CallbackInfo cb = null)
     {
         TJGameCenter.AuthenticateGameCenter(cb);
     }
@@ -533,7 +530,7 @@ public class LORVOTEC : LORVOTECBase{
     /// </summary>
     /// <param name="act">Act.</param>
     /// <param name="cb">Cb.</param>
-    public new void ShowBanner(Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowBanner(Action<bool> act = null, CallbackInfo cb = null)
     {
         // Logging happens here before forwarding, so the log line is written even if the base call
         // does nothing.
@@ -584,7 +581,7 @@ public class LORVOTEC : LORVOTECBase{
     /// </summary>
     /// <param name="act">Act.</param>
     /// <param name="cb">Cb.</param>
-    public new void ShowInsert(Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowInsert(Action<bool> act = null, CallbackInfo cb = null)
     {
         TJLog("展示插屏");
         base.ShowInsert(act, cb);
@@ -594,7 +591,7 @@ public class LORVOTEC : LORVOTECBase{
     /// </summary>
     /// <param name="act">Act.</param>
     /// <param name="cb">Cb.</param>
-    public new void ShowIncentInsert(Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowIncentInsert(Action<bool> act = null, CallbackInfo cb = null)
     {
         TJLog("展示激励插屏");
         base.ShowIncentInsert(act, cb);
@@ -604,7 +601,7 @@ public class LORVOTEC : LORVOTECBase{
     /// Overload of ShowInsert that takes a System.Type. Both callbacks are optional, and null means
     /// no notification.
     /// </summary>
-    public new void ShowInsert(Type type, Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowInsert(Type type, Action<bool> act = null, CallbackInfo cb = null)
     {
         TJLog("展示插屏");
         base.ShowInsert(type, act, cb);
@@ -625,7 +622,7 @@ public class LORVOTEC : LORVOTECBase{
     /// </summary>
     /// <param name="act">Act.</param>
     /// <param name="cb">Cb.</param>
-    public new void ShowIncent(Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowIncent(Action<bool> act = null, CallbackInfo cb = null)
     {
         TJLog("展示激励广告");
         base.ShowIncent(act, cb);
@@ -647,7 +644,7 @@ public class LORVOTEC : LORVOTECBase{
     /// </summary>
     /// <param name="act">Act.</param>
     /// <param name="cb">Cb.</param>
-    public new void ShowSplash(Action<bool> act = null, CallBackInfo cb = null)
+    public new void ShowSplash(Action<bool> act = null, CallbackInfo cb = null)
     {
         TJLog("展示开屏广告");
         base.ShowSplash(act, cb);

@@ -1,4 +1,3 @@
-using CallBackInfo = CallbackInfo;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
@@ -20,7 +19,7 @@ public partial class LORVOTECBase : TJMonoLogger
 {
     #region 第三方
 	protected BelviNia.TJAndroid.Analyze.TJAnalyze analyze;	// 友盟统计（Umeng Analyze）
-    protected AnalyzeBase channelAnalyza;// 国内渠道分发平台的统计（指不是友盟进行统计，一般指包外进行统计）
+    protected AnalyzeBase channelAnalyze;// 国内渠道分发平台的统计（指不是友盟进行统计，一般指包外进行统计）
     protected UMShareAndroid share;	// 友盟分享
 	protected PayBase pay;			// 支付
     public AdLocation adLocation;	// 后台控制广告展示地区
@@ -283,7 +282,7 @@ public partial class LORVOTECBase : TJMonoLogger
         }
     }
 
-    public void ShowIOSBanner(CallBackInfo cb = null)
+    public void ShowIOSBanner(CallbackInfo cb = null)
     {
         TJHeyzap.Instance.ShowBanner(cb);
     }
@@ -308,7 +307,7 @@ public partial class LORVOTECBase : TJMonoLogger
         return TJHeyzap.Instance.IsIncentivizedReady();
     }
 
-    public void ShowIncentivized(CallBackInfo cb)
+    public void ShowIncentivized(CallbackInfo cb)
     {
         TJHeyzap.Instance.ShowIncentivized(cb);
     }
@@ -318,7 +317,7 @@ public partial class LORVOTECBase : TJMonoLogger
         return TJHeyzap.Instance.IsInterstitialReady();
     }
 
-    public void ShowInterstitial(CallBackInfo cb)
+    public void ShowInterstitial(CallbackInfo cb)
     {
         TJHeyzap.Instance.ShowInterstitial(cb);
     }
@@ -633,7 +632,7 @@ public partial class LORVOTECBase : TJMonoLogger
 		}
     }
     //显示横幅广告
-    protected void ShowBanner(Action<bool> act = null,CallBackInfo cb = null)
+    protected void ShowBanner(Action<bool> act = null,CallbackInfo cb = null)
     {
 		if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
 		{
@@ -689,9 +688,9 @@ public partial class LORVOTECBase : TJMonoLogger
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
-						int index1=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
-						int index2=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
-						int curIndex=Mathf.Max(index1,index2);
+						int gdtIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
+						int yixinIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
+						int curIndex=Mathf.Max(gdtIndex,yixinIndex);
 						
 						//控制显示比率
 						if (random <= showRate)
@@ -906,7 +905,7 @@ public partial class LORVOTECBase : TJMonoLogger
 
     
     //弹出插屏广告
-    protected void ShowInsert(Action<bool> act = null,CallBackInfo cb = null)
+    protected void ShowInsert(Action<bool> act = null,CallbackInfo cb = null)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -943,9 +942,9 @@ public partial class LORVOTECBase : TJMonoLogger
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
-						int index1=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
-						int index2=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
-						int curIndex=Mathf.Max(index1,index2);
+						int gdtIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
+						int yixinIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
+						int curIndex=Mathf.Max(gdtIndex,yixinIndex);
 						
 						//控制显示比率
 						if (random <= showRate)
@@ -990,7 +989,7 @@ public partial class LORVOTECBase : TJMonoLogger
 	}
 
     //弹出incentinsert原生插屏广告
-	protected void ShowIncentInsert(Action<bool> act = null,CallBackInfo cb = null)
+	protected void ShowIncentInsert(Action<bool> act = null,CallbackInfo cb = null)
 	{
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -1027,9 +1026,9 @@ public partial class LORVOTECBase : TJMonoLogger
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
-						int index1=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
-						int index2=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
-						int curIndex=Mathf.Max(index1,index2);
+						int gdtIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
+						int yixinIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
+						int curIndex=Mathf.Max(gdtIndex,yixinIndex);
 						
 						//控制显示比率
 						if (random <= showRate)
@@ -1074,7 +1073,7 @@ public partial class LORVOTECBase : TJMonoLogger
 	}
 
     //弹出指定平台的插屏广告
-    protected void ShowInsert(Type type, Action<bool> act = null, CallBackInfo cb = null)
+    protected void ShowInsert(Type type, Action<bool> act = null, CallbackInfo cb = null)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -1146,7 +1145,7 @@ public partial class LORVOTECBase : TJMonoLogger
     
 
     //弹出激励视频广告
-	protected void ShowIncent(Action<bool> act = null, CallBackInfo cb = null)
+	protected void ShowIncent(Action<bool> act = null, CallbackInfo cb = null)
 	{
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -1184,9 +1183,9 @@ public partial class LORVOTECBase : TJMonoLogger
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
-						int index1=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
-						int index2=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
-						int curIndex=Mathf.Max(index1,index2);
+						int gdtIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
+						int yixinIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
+						int curIndex=Mathf.Max(gdtIndex,yixinIndex);
 						
 						//控制显示比率
 						if (random <= showRate)
@@ -1282,7 +1281,7 @@ public partial class LORVOTECBase : TJMonoLogger
 	}
 
     //弹出开屏广告
-	protected void ShowSplash(Action<bool> act = null,CallBackInfo cb = null)
+	protected void ShowSplash(Action<bool> act = null,CallbackInfo cb = null)
 	{
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -1322,9 +1321,9 @@ public partial class LORVOTECBase : TJMonoLogger
 						float random = UnityEngine.Random.Range(0, 1f);
 						
 						//当前可用ad平台的索引
-						int index1=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
-						int index2=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
-						int curIndex=Mathf.Max(index1,index2);
+						int gdtIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(GdtAds).ToString());
+						int yixinIndex=adsList.FindIndex(item => item.GetType().ToString() == typeof(YixinAds).ToString());
+						int curIndex=Mathf.Max(gdtIndex,yixinIndex);
 						
 						//控制显示比率
 						if (random <= showRate)
@@ -1448,7 +1447,6 @@ public partial class LORVOTECBase : TJMonoLogger
     /// <param name="result"></param>
     protected void OnADLocCallBack(string result)
     {
-        bool isInit = GetAdLocState() == AdLocation.AdLocState.UnInit;
         if (adLocation != null)
         {
             adLocation.OnADLocCallBack(result);

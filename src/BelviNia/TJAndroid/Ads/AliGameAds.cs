@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 namespace BelviNia.TJAndroid.Ads
 {
     public class AliGameAds : AdsBase
@@ -7,7 +6,6 @@ namespace BelviNia.TJAndroid.Ads
         public AliGameAds()
         {
         }
-        private static Dictionary<string, int> sj;
         #region AdSDK
 
         public override void Init(string[] key)
