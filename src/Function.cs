@@ -29,14 +29,14 @@ public class Function
                     continue;
                 }
 
-                DirectoryInfo d1 = new DirectoryInfo(d);
-                if (d1.GetFileSystemInfos().Length != 0)
+                DirectoryInfo subDir = new DirectoryInfo(d);
+                if (subDir.GetFileSystemInfos().Length != 0)
                 {
-                    DeleteFolder(d1.FullName);
+                    DeleteFolder(subDir.FullName);
                 }
 
                 // A folder that still holds an svn entry stays.
-                if (d1.GetFileSystemInfos().Length == 0)
+                if (subDir.GetFileSystemInfos().Length == 0)
                 {
                     Directory.Delete(d);
                 }
@@ -248,13 +248,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("tencent"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("tencent"))   
                         {  
-                            x1.SetAttribute("android:scheme",  "tencent" + qqKey);  
+                            node.SetAttribute("android:scheme",  "tencent" + qqKey);  
                         } 
                     }  
                 }
@@ -279,13 +279,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("qqPay"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("qqPay"))   
                         {  
-                            x1.SetAttribute("android:scheme",  "qqPay" + gameId);  
+                            node.SetAttribute("android:scheme",  "qqPay" + gameId);  
                         } 
                     }  
                 }
@@ -310,13 +310,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("tencent"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("tencent"))   
                         {  
-                            x1.SetAttribute("android:scheme",  "tencent" + qqId);  
+                            node.SetAttribute("android:scheme",  "tencent" + qqId);  
                         } 
                     }  
                 }
@@ -341,13 +341,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("wx"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("wx"))   
                         {  
-                            x1.SetAttribute("android:scheme",  weixinId);  
+                            node.SetAttribute("android:scheme",  weixinId);  
                         } 
                     }  
                 }
@@ -372,13 +372,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("qihoosdkgame"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("qihoosdkgame"))   
                         {  
-                            x1.SetAttribute("android:host",  appKey);  
+                            node.SetAttribute("android:host",  appKey);  
                         } 
                     }  
                 }
@@ -403,13 +403,13 @@ public class Function
                 string hostString = element.GetAttribute("android:name");
                 if (hostString.Contains(packageName))
                 {
-                    XmlNodeList xn4 = element.SelectNodes("intent-filter[1]/*");
-                    foreach (XmlElement x1 in xn4)          
+                    XmlNodeList filterNodes = element.SelectNodes("intent-filter[1]/*");
+                    foreach (XmlElement node in filterNodes)          
                     {  
-                        string x1String =  x1.GetAttribute("android:scheme"); 
-                        if (x1String.Contains("dcnspsdk"))   
+                        string scheme =  node.GetAttribute("android:scheme"); 
+                        if (scheme.Contains("dcnspsdk"))   
                         {  
-                            x1.SetAttribute("android:scheme",  "dcnspsdk" + appId);  
+                            node.SetAttribute("android:scheme",  "dcnspsdk" + appId);  
                         } 
                     }  
                 }
@@ -453,16 +453,16 @@ public class Function
     {
         //文件流信息
         StreamWriter sw;
-        FileInfo t = new FileInfo(path + "//" + name);
-        if (!t.Exists)
+        FileInfo fi = new FileInfo(path + "//" + name);
+        if (!fi.Exists)
         {
             //如果此文件不存在则创建
-            sw = t.CreateText();
+            sw = fi.CreateText();
         }
         else
         {
             //如果此文件存在则打开
-            sw = t.AppendText();
+            sw = fi.AppendText();
         }
 
         //以行的形式写入信息
