@@ -79,10 +79,10 @@ public class mScrollRect : MonoBehaviour
         float curPos = mSR.horizontalNormalizedPosition;
         float curVector = mSR.velocity.x;
         mSR.velocity =Vector2.zero;
-        int dummy = (int)(curPos / Offset);
+        int halfPages = (int)(curPos / Offset);
         // Rounds half-pages up to whole pages: 0.4/0.125 gives 3, then 4, so page 2.
-        dummy = (dummy%2)!=0? dummy + 1: dummy;
-        int targetPage = dummy / 2;
+        halfPages = (halfPages%2)!=0? halfPages + 1: halfPages;
+        int targetPage = halfPages / 2;
         // A flick that rounding would undo still moves one page in its direction.
         if (targetPage == CurrentPage)
         {
