@@ -112,11 +112,11 @@ namespace VELMENEX.SDK.TJLocation
         {
             while (true)
             {
-                StartCoroutine(ShakeAmin());
+                StartCoroutine(ShakeAnim());
                 yield return new WaitForSeconds(2.5f);
             }
         }
-        IEnumerator ShakeAmin()
+        IEnumerator ShakeAnim()
         {
             float t = 0f;
             while (t <= 0.75f)
